@@ -33,7 +33,7 @@ public class ContactTests
     }
 
     [Fact]
-    public async Task ValidPostSendsTheEncodedFieldsAndThanksOnce()
+    public async Task ValidPostSendsTheEncodedFieldsAndThanks()
     {
         var before = Mails();
         var visitor = Visitor();
