@@ -27,13 +27,13 @@ namespace SollaTor.Controllers
                 return CurrentUmbracoPage();
 
 
-            SmtpClient smtp = new SmtpClient();
+            using SmtpClient smtp = new SmtpClient();
             smtp.Host = "mail.contact-site.example";
             smtp.Credentials = new System.Net.NetworkCredential("SMTP_USERNAME", "SMTP_PASSWORD");
             smtp.Port = 587;
 
 
-            MailMessage msg = new MailMessage();
+            using MailMessage msg = new MailMessage();
 
             var builder = new StringBuilder();
 
